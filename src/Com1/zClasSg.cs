@@ -36,8 +36,7 @@ namespace Com1
 		 {
 			get
 			 {
-				// This getter always returns null. The stored value is never read back.
-				return null;
+				return sData1;
 			 }
 			set
 			 {

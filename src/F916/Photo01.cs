@@ -689,7 +689,7 @@ namespace F916
             Com1.zClasSc sc1 = new Com1.zClasSc();
             string ApliExeFolder = sc1.GetApliExeFolderPath();
             ApliExeFolder = sc1.aMojiDelSitei(ApliExeFolder, "\\");
-            if (sc1.aLenM(ApliExeFolder) > 60) sc1.aLeftM(ApliExeFolder, 60);
+            if (sc1.aLenM(ApliExeFolder) > 60) ApliExeFolder = sc1.aLeftM(ApliExeFolder, 60);
             // The mutex is named after the program folder with its backslashes removed. This
             // allows one running instance per install folder, not one per machine.
             Mutex MuTx = new Mutex(false, ApliExeFolder);
@@ -1641,9 +1641,9 @@ namespace F916
             if (TopMost) TopMost = false;
             if (sc.FileFolderAriCheck(Data1))
             {
-                // The folder always ends with a backslash, because file names are appended to it
+                // The folder always ends with a separator, because file names are appended to it
                 // directly.
-                if (sc.aRightM(Data1, 1) != @"\") Data1 = Data1 + @"\";
+                Data1 = sc.FileFolderEndYenAddDel(Data1, 1);
                 gFolderName = Data1;
                 sc.aAfiSet(gArcInfoFolder, "MainInfo.Afi", 10);
                 sc.aAfiWriteM("Folder", gFolderName);
