@@ -1,0 +1,122 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace F916.Tests
+{
+    // Helpers: a fresh Arc folder, picture folders, and the forms' own handlers by name.
+    static class Ui
+    {
+        public static string NewArc()
+        {
+            string home = Path.Combine(Path.GetTempPath(), "f916t", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(home);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            return Path.Combine(home, "Arc") + "/";
+        }
+
+        public static string Pics(params string[] names)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "f916t", Guid.NewGuid().ToString("N")) + "/";
+            Directory.CreateDirectory(dir + "txt");
+            foreach (string n in names)
+            {
+                string ext = Path.GetExtension(n).ToLower();
+                if (ext == ".jpg" || ext == ".bmp" || ext == ".jpeg")
+                    using (Bitmap b = new Bitmap(320, 240))
+                        b.Save(dir + n, ext == ".bmp" ? ImageFormat.Bmp : ImageFormat.Jpeg);
+                else
+                    File.WriteAllText(dir + n, "x");
+            }
+            return dir;
+        }
+
+        // Settings as Set01 leaves them, then the window as Main shows it.
+        public static Photo01 Start(string folder, params string[] settings)
+        {
+            string info = NewArc() + "Info/F916/";
+            Directory.CreateDirectory(info);
+            File.WriteAllLines(info + "MainInfo.Afi", settings);
+            File.AppendAllText(info + "MainInfo.Afi", "Folder=" + folder + "\n");
+            return Show();
+        }
+
+        public static Photo01 Show()
+        {
+            Photo01 f = new Photo01();
+            f.Show();
+            Application.DoEvents();
+            return f;
+        }
+
+        public static object Call(object o, string name, params object[] args)
+        {
+            try
+            {
+                return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+            }
+            catch (TargetInvocationException e) { throw e.InnerException; }
+        }
+
+        public static T Get<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        public static MouseEventArgs Mouse(MouseButtons b, int x = 5, int y = 5)
+        {
+            return new MouseEventArgs(b, 1, x, y, 0);
+        }
+
+        public static void Pump(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+        }
+
+        // Runs a call that opens a modal window, and 'inside' once that window is up; the
+        // window that 'inside' leaves open is closed. Returns that window.
+        public static Form Modal(Action call, Action<Form> inside, string button = null)
+        {
+            Form seen = null;
+            Exception err = null;
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (!f.Modal || f == seen) continue;
+                    t.Stop();
+                    seen = f;
+                    try { inside(f); }
+                    catch (Exception ex) { err = ex; }
+                    if (button != null)
+                        foreach (Control c in f.Controls)
+                            if (c is Button && c.Text.Replace("&", "") == button) ((Button)c).PerformClick();
+                    if (f.Visible) f.Close();
+                    return;
+                }
+            };
+            t.Start();
+            call();
+            t.Stop();
+            if (err != null) throw err;
+            Assert.NotNull(seen);
+            return seen;
+        }
+
+        // The text of the message box that 'call' shows, answered with 'button'.
+        public static string Box(Action call, string button = "OK")
+        {
+            string text = null;
+            Modal(call, f => text = (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f), button);
+            return text;
+        }
+    }
+}
