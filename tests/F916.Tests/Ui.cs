@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
 
@@ -117,6 +118,46 @@ namespace F916.Tests
             string text = null;
             Modal(call, f => text = (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f), button);
             return text;
+        }
+
+        [DllImport("libc")] static extern int dup(int fd);
+        [DllImport("libc")] static extern int dup2(int fd, int to);
+        [DllImport("libc")] static extern int open(string path, int flags, int mode);
+        [DllImport("libc")] static extern int close(int fd);
+
+        // What the native side (the MCI stand-in) writes to standard error during 'call'.
+        public static string Stderr(Action call)
+        {
+            string file = Path.GetTempFileName();
+            int saved = dup(2);
+            int fd = open(file, 0x241, 0x1b6);
+            dup2(fd, 2);
+            close(fd);
+            try { call(); }
+            finally { dup2(saved, 2); close(saved); }
+            return File.ReadAllText(file);
+        }
+
+        // Runs 'call', and posts Esc to 'c' until the drag that it starts (the loop of Mono's
+        // DoDragDrop) ends.
+        public static void EndDrag(Control c, Action call)
+        {
+            Type msg = typeof(Form).Assembly.GetType("System.Windows.Forms.Msg");
+            MethodInfo post = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage",
+                BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
+            IntPtr h = c.Handle;
+            bool done = false;
+            System.Threading.Thread t = new System.Threading.Thread(() =>
+            {
+                while (!done)
+                {
+                    System.Threading.Thread.Sleep(100);
+                    post.Invoke(null, new object[] { h, Enum.ToObject(msg, 0x100), (IntPtr)27, IntPtr.Zero });
+                }
+            });
+            t.Start();
+            try { call(); }
+            finally { done = true; t.Join(); }
         }
     }
 }
