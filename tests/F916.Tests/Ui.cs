@@ -41,11 +41,25 @@ namespace F916.Tests
         // Settings as Set01 leaves them, then the window as Main shows it.
         public static Photo01 Start(string folder, params string[] settings)
         {
-            string info = NewArc() + "Info/F916/";
-            Directory.CreateDirectory(info);
-            File.WriteAllLines(info + "MainInfo.Afi", settings);
-            File.AppendAllText(info + "MainInfo.Afi", "Folder=" + folder + "\n");
+            Settings(folder, settings);
             return Show();
+        }
+
+        // A fresh Arc folder with F916's MainInfo.Afi; returns the Arc folder.
+        public static string Settings(string folder, params string[] settings)
+        {
+            string arc = NewArc();
+            Directory.CreateDirectory(arc + "Info/F916/");
+            File.WriteAllLines(arc + "Info/F916/MainInfo.Afi", settings);
+            File.AppendAllText(arc + "Info/F916/MainInfo.Afi", "Folder=" + folder + "\n");
+            return arc;
+        }
+
+        public static string Afi(string file, string key)
+        {
+            Com1.zClasSc sc = new Com1.zClasSc();
+            sc.aAfiSet2(file, 0);
+            return sc.aAfiReadM(key, "", 0);
         }
 
         public static Photo01 Show()
