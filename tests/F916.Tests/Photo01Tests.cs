@@ -9,15 +9,6 @@ namespace F916.Tests
 {
     public class Photo01Tests
     {
-        static Photo01 Listed(string folder, params string[] settings)
-        {
-            Photo01 f = Start(folder, settings);
-            Get<Button>(f, "buttonHyouji").PerformClick();
-            return f;
-        }
-
-        static string No(Photo01 f) { return Get<Label>(f, "labelPhotoNo").Text; }
-
         [Fact]
         public void Start_ShowsFirstPictureOfTheFolder()
         {

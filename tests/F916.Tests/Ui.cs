@@ -62,6 +62,16 @@ namespace F916.Tests
             return sc.aAfiReadM(key, "", 0);
         }
 
+        // Started, then 表示 pressed.
+        public static Photo01 Listed(string folder, params string[] settings)
+        {
+            Photo01 f = Start(folder, settings);
+            Get<Button>(f, "buttonHyouji").PerformClick();
+            return f;
+        }
+
+        public static string No(Form f) { return Get<Label>(f, "labelPhotoNo").Text; }
+
         public static Photo01 Show()
         {
             Photo01 f = new Photo01();

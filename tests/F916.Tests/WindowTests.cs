@@ -10,15 +10,6 @@ namespace F916.Tests
     // PicMax, Set01, drop, clipboard, Arc-dedicated mode and the window itself.
     public class WindowTests
     {
-        static Photo01 Listed(string folder, params string[] settings)
-        {
-            Photo01 f = Start(folder, settings);
-            Get<Button>(f, "buttonHyouji").PerformClick();
-            return f;
-        }
-
-        static string No(Form f) { return Get<Label>(f, "labelPhotoNo").Text; }
-
         [Fact]
         public void FullScreen_ShowsSameStateAndSendsCommands()
         {
