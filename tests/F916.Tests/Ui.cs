@@ -99,10 +99,11 @@ namespace F916.Tests
             return new MouseEventArgs(b, 1, x, y, 0);
         }
 
-        public static void Pump(int ms)
+        // Lets the forms' timers run until 'done', for five seconds at most.
+        public static void Pump(Func<bool> done)
         {
-            DateTime end = DateTime.Now.AddMilliseconds(ms);
-            while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+            DateTime end = DateTime.Now.AddSeconds(5);
+            while (!done() && DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
         }
 
         // Runs a call that opens a modal window, and 'inside' once that window is up; the

@@ -26,11 +26,11 @@ namespace F916.Tests
                     Assert.Equal(File.GetLastWriteTime(dir + "a.jpg").ToString("yyyy/MM/dd HH:mm"), Get<Label>(m, "labelDate").Text);
 
                     Call(m, "buttonRight_MouseDown", null, Mouse(MouseButtons.Left));
-                    Pump(700);
+                    Pump(() => No(m) == "2/3");
                     Assert.Equal("2/3", No(f));
                     Assert.Equal("2/3", No(m));
                     Get<CheckBox>(m, "checkBoxAuto").Checked = true;
-                    Pump(500);
+                    Pump(() => Get<CheckBox>(f, "checkBoxAuto").Checked);
                     Assert.True(Get<CheckBox>(f, "checkBoxAuto").Checked);
 
                     PictureBox p = Get<PictureBox>(m, "pictureBox1");
@@ -39,7 +39,7 @@ namespace F916.Tests
                     Assert.Equal("×120%", Get<Label>(m, "labelBairitu").Text);
                     Call(m, "buttonTojiru_Click", null, EventArgs.Empty);
                 });
-                Pump(500);
+                Pump(() => !Get<Timer>(f, "timer2").Enabled);
                 Assert.False(Get<Timer>(f, "timer2").Enabled);
                 Assert.False(Get<CheckBox>(f, "checkBoxAuto").Checked);
             }
