@@ -3,18 +3,12 @@ using System.Drawing;
 using System.IO;
 using Com1;
 using Xunit;
+using static F916.Tests.Ui;
 
 namespace F916.Tests
 {
     public class Com1Tests
     {
-        static string NewDir()
-        {
-            string d = Path.Combine(Path.GetTempPath(), "f916t", Guid.NewGuid().ToString("N")) + "/";
-            Directory.CreateDirectory(d);
-            return d;
-        }
-
         static string Jpg(string dir)
         {
             using (Bitmap b = new Bitmap(64, 48)) b.Save(dir + "src.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);

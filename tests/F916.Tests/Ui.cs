@@ -14,17 +14,24 @@ namespace F916.Tests
     // Helpers: a fresh Arc folder, picture folders, and the forms' own handlers by name.
     static class Ui
     {
+        // A new empty folder, ending with '/'.
+        public static string NewDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "f916t", Guid.NewGuid().ToString("N")) + "/";
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
         public static string NewArc()
         {
-            string home = Path.Combine(Path.GetTempPath(), "f916t", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(home);
+            string home = NewDir();
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
-            return Path.Combine(home, "Arc") + "/";
+            return home + "Arc/";
         }
 
         public static string Pics(params string[] names)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "f916t", Guid.NewGuid().ToString("N")) + "/";
+            string dir = NewDir();
             Directory.CreateDirectory(dir + "txt");
             foreach (string n in names)
             {
