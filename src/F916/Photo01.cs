@@ -126,6 +126,8 @@ namespace F916
             // Windows フォーム デザイナ サポートに必要です。
             //
             InitializeComponent();
+            // Load lays the form out in fixed pixels, so it is not scaled to the font.
+            AutoScale = false;
         }
 
         /// <summary>
@@ -1290,7 +1292,7 @@ namespace F916
                     sc.SoundWav(gApliExeFolder + "Wav01.wav");
                 if (gAutoVoiceFL == 1)
                 {
-                    buttonVoicePlay.PerformClick();
+                    buttonVoicePlay_Click(buttonVoicePlay, EventArgs.Empty);
                 }
             }
         }
@@ -1599,7 +1601,7 @@ namespace F916
                 case "Play":
                     if (gSoundFL == 1)
                     {
-                        if (gVoiceRecFname != "") buttonVoicePlay.PerformClick();
+                        if (gVoiceRecFname != "") buttonVoicePlay_Click(buttonVoicePlay, EventArgs.Empty);
                     }
                     return;
                 default:

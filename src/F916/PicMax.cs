@@ -61,6 +61,8 @@ namespace F916
 			// Windows フォーム デザイナ サポートに必要です。
 			//
 			InitializeComponent();
+			// Load lays the form out in fixed pixels, so it is not scaled to the font.
+			AutoScale = false;
 		}
 
 		/// <summary>
@@ -339,6 +341,7 @@ namespace F916
 
 			FormBorderStyle = FormBorderStyle.None;
 			this.WindowState = FormWindowState.Maximized;
+			Bounds = Screen.PrimaryScreen.Bounds;
 
 			//==== 画像の代りにマウスを変更
 			this.pictureBox1.Cursor = new System.Windows.Forms.Cursor(

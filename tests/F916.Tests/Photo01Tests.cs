@@ -18,6 +18,12 @@ namespace F916.Tests
                 Assert.True(Get<PictureBox>(f, "pictureBoxPic").Visible);
                 Assert.Equal(320, Get<PictureBox>(f, "pictureBoxPic").Image.Width);
                 Assert.Equal("1/2", No(f));
+                // The round window: every control lies in the button strip and the round shape.
+                int strip = Get<Panel>(f, "panel2").Width;
+                foreach (string n in new[] { "buttonSetumei", "buttonCopy", "checkBoxEndless" })
+                    Assert.True(Get<Control>(f, n).Right <= strip, n);
+                foreach (string n in new[] { "labelTojiru", "labelMax" })
+                    Assert.True(Get<Control>(f, n).Right <= 479, n);
             }
         }
 

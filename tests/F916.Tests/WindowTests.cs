@@ -15,6 +15,7 @@ namespace F916.Tests
         {
             string dir = Pics("a.jpg", "b.jpg", "c.jpg");
             File.WriteAllText(dir + "txt/a.txt", "キャプション", System.Text.Encoding.GetEncoding(932));
+            File.WriteAllText(dir + "a.mp3", "");
             using (Photo01 f = Listed(dir))
             {
                 Modal(() => Call(f, "labelMax_Click", null, EventArgs.Empty), m =>
@@ -24,6 +25,13 @@ namespace F916.Tests
                     Assert.True(Get<PictureBox>(m, "pictureBox1").Visible);
                     Assert.Equal("キャプション", Get<Label>(m, "labelMess").Text);
                     Assert.Equal(File.GetLastWriteTime(dir + "a.jpg").ToString("yyyy/MM/dd HH:mm"), Get<Label>(m, "labelDate").Text);
+                    Assert.Equal(Screen.PrimaryScreen.Bounds.Width, m.Width);
+                    string mci = Stderr(() =>
+                    {
+                        Call(m, "buttonVoicePlay_Click", null, EventArgs.Empty);
+                        Pump(() => Get<Com1.zClasSc>(m, "sc").aSend_Get(2, "Mess") == "");
+                    });
+                    Assert.Contains("open \"" + dir + "a.mp3\"", mci);
 
                     Call(m, "buttonRight_MouseDown", null, Mouse(MouseButtons.Left));
                     Pump(() => No(m) == "2/3");
