@@ -1611,7 +1611,7 @@ namespace F916
 
         private void panFrame1_DragEnter(object sender, System.Windows.Forms.DragEventArgs e)
         {
-            e.Effect = DragDropEffects.All;
+            if (e.Data.GetDataPresent(DataFormats.FileDrop)) e.Effect = DragDropEffects.All;
         }
 
         private void panFrame1_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
@@ -1808,6 +1808,7 @@ namespace F916
             textBoxJyanpu.Text = "1";
             gPhotoDispNo = 0;
             gPhotoMaxNo = 0;
+            if (pictureBoxPic.Image != null) pictureBoxPic.Image.Dispose();
             pictureBoxPic.Image = null;
             pictureBoxPic.Visible = false;
             sub_MessBoxOff();
@@ -2214,7 +2215,7 @@ namespace F916
                     // The displayed image is disposed before deletion because the Bitmap holds the
                     // file open. The short sleep gives that release time to take effect before
                     // FileDelete runs.
-                    pictureBoxPic.Image.Dispose();
+                    if (pictureBoxPic.Image != null) pictureBoxPic.Image.Dispose();
                     pictureBoxPic.Image = null;
                     pictureBoxPic.Visible = false;
                     sc.aSleep(200);

@@ -739,8 +739,8 @@ namespace F916
 		//================
 		private void labelBairitu_Click(object sender, System.EventArgs e)
 		{
-			// This only hides the zoom label. The zoom factor itself is not reset.
-			labelBairitu.Visible = false;
+			g_Bairitu = 1;
+			sub_SizeHenkou( g_Bairitu );
 		}
 		private void sub_SizeHenkou( Single MotoBairitu )
 		{
@@ -790,6 +790,7 @@ namespace F916
 			{	//画像表示
 				if (Data1 == "AutoEnd")
 				{
+					gGFname = Data1;
 					checkBoxAuto.Checked = false;
 				}
 				else

@@ -42,9 +42,12 @@ namespace F916.Tests
                     Assert.True(Get<CheckBox>(f, "checkBoxAuto").Checked);
 
                     PictureBox p = Get<PictureBox>(m, "pictureBox1");
+                    Rectangle fit = p.Bounds;
                     Call(m, "pictureBox1_MouseDown", p, Mouse(MouseButtons.Left));
                     Call(m, "pictureBox1_MouseUp", p, Mouse(MouseButtons.Left));
                     Assert.Equal("×120%", Get<Label>(m, "labelBairitu").Text);
+                    Call(m, "labelBairitu_Click", null, EventArgs.Empty);
+                    Assert.Equal(fit, p.Bounds);
                     Call(m, "buttonTojiru_Click", null, EventArgs.Empty);
                 });
                 Pump(() => !Get<Timer>(f, "timer2").Enabled);
@@ -132,6 +135,7 @@ namespace F916.Tests
                 Assert.True(File.Exists(dir + "a.jpg"));
                 Assert.Equal(before, f.Size);
             }
+            File.WriteAllText(dir + "a.jpg", "x");
             string arc = Settings(dir);
             File.WriteAllText(arc + "ArcSenyou.Afi", "");
             using (Photo01 f = Show())
