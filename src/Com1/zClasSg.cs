@@ -358,7 +358,7 @@ namespace Com1
 		//---------------------------------------
 		//マットフレームにぴったりに入れる
 		//---------------------------------------
-		public void GazSizeInFrame(int FarmeW, int FrameH
+		public void GazSizeInFrame(int FrameW, int FrameH
 			,int GazW, int GazH
 			,ref int PicL, ref int PicT, ref int PicW, ref int PicH
 			,int LTplus, int Margin)
@@ -366,18 +366,18 @@ namespace Com1
 			// Here ratios are height/width, the reverse of the thumbnail method, so the comparison
 			// also points the other way. For example, frame 400x300 with a 200x400 picture: 0.75 <
 			// 2, so PicH=300, PicW=150, PicL=125.
-			float CheckHW1=(float)FrameH/(float)FarmeW;
+			float CheckHW1=(float)FrameH/(float)FrameW;
 			float CheckHW2=(float)GazH/(float)GazW;
 			if(CheckHW1<CheckHW2)
 			 {
 				PicH=FrameH;
 				PicW=(int)(PicH/CheckHW2);
-				PicL=(FarmeW-PicW)/2;
+				PicL=(FrameW-PicW)/2;
 				PicT=0;
 			 }
 			else
 			 {
-				PicW=FarmeW;
+				PicW=FrameW;
 				PicH=(int)(PicW*CheckHW2);
 				PicL=0;
 				PicT=(FrameH-PicH)/2;
@@ -470,14 +470,14 @@ namespace Com1
 		 }
 
 		//Jpg用のImageCodecInfoオブジェクトを返す 
-		private static ImageCodecInfo GetEncoderInfo(String mineType) 
+		private static ImageCodecInfo GetEncoderInfo(String mimeType) 
 		 { 
 			int j; 
 			ImageCodecInfo[] encoders; 
 			encoders=ImageCodecInfo.GetImageEncoders(); 
 			for(j=0;j<encoders.Length;++j) 
 			 { 
-				if(encoders[j].MimeType==mineType) 
+				if(encoders[j].MimeType==mimeType) 
 				 {
 					return encoders[j]; 
 				 }
