@@ -671,7 +671,7 @@ namespace F916
             this.Text = "Photo01";
             this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Photo01_MouseDown);
             this.SizeChanged += new System.EventHandler(this.Photo01_SizeChanged);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.Photo01_Load);
             this.Closed += new System.EventHandler(this.Photo01_Closed);
             this.Activated += new System.EventHandler(this.Photo01_Activated);
             this.Deactivate += new System.EventHandler(this.Photo01_Deactivate);
@@ -713,7 +713,7 @@ namespace F916
             MuTx.Close();
         }
 
-        private void Form1_Load(object sender, System.EventArgs e)
+        private void Photo01_Load(object sender, System.EventArgs e)
         {
             gApliCodeName = "F916";
             gSendFileNo = 2;
@@ -890,8 +890,8 @@ namespace F916
         /// </summary>
         private void sub_FormCut(int Left, int Top, int Width, int Height, int Hankei)
         {
-            int TopBikoUKHeight = sc.GetFormCaptionHeight();
-            Top = Top + TopBikoUKHeight;
+            int CaptionHeight = sc.GetFormCaptionHeight();
+            Top = Top + CaptionHeight;
 
             path.AddPie(
                 Left, Top,
@@ -906,7 +906,7 @@ namespace F916
             // The rectangles are made 1 pixel wider or taller so their edges overlap the pies and
             // leave no gap line in the region.
             pathRect = new Rectangle(
-                Left, Top + Hankei, Width + (Left * 0) + 1, Height - Hankei * 2);
+                Left, Top + Hankei, Width + 1, Height - Hankei * 2);
             path.AddRectangle(pathRect);
 
             path.AddPie(
@@ -929,7 +929,6 @@ namespace F916
             DirectoryInfo di;
             int i;
             string openExtension;
-            FileInfo fileU;
             string mess;
             try
             {
@@ -938,8 +937,7 @@ namespace F916
                 openExtension = "";
                 foreach (FileInfo fi in di.GetFiles())
                 {
-                    fileU = (FileInfo)fi;
-                    openExtension = fileU.Name.ToLower();
+                    openExtension = fi.Name.ToLower();
                     // Only the last four characters of the lower-cased name are tested. So only
                     // .jpg and .bmp names in any case are listed, and a name such as x.jpeg is
                     // skipped.
@@ -957,13 +955,12 @@ namespace F916
                 i = 0;
                 foreach (FileInfo fi in di.GetFiles())
                 {
-                    fileU = (FileInfo)fi;
-                    openExtension = fileU.Name.ToLower();
+                    openExtension = fi.Name.ToLower();
                     openExtension = sc.aRightM(openExtension, 4);
                     if (openExtension == ".jpg" || openExtension == ".bmp")
                     {
                         i++;
-                        gFileD[i - 1] = fileU.Name;
+                        gFileD[i - 1] = fi.Name;
                         if (i == 99999) break;
                     }
                 }
@@ -1491,8 +1488,8 @@ namespace F916
             pictureBoxPic.Visible = false;
             // Sizes always come from the size at 100%, not the current size. Repeated steps
             // therefore never compound rounding: width 300 at 2.5 is exactly 750.
-            pictureBoxPic.Width = (int)(((float)g_KihonWidth) * g_Bairitu);
-            pictureBoxPic.Height = (int)(((float)g_KihonHeight) * g_Bairitu);
+            pictureBoxPic.Width = (int)(g_KihonWidth * g_Bairitu);
+            pictureBoxPic.Height = (int)(g_KihonHeight * g_Bairitu);
             // Back at 1.0 the saved 100% position is restored exactly instead of being derived
             // from the cursor. This way a zoom-in and zoom-out cycle cannot drift the picture.
             if (g_Bairitu == 1)
@@ -1507,9 +1504,9 @@ namespace F916
                 // picture grows by the ratio new/old, and the picture moves back by the
                 // difference. For example, a click at X=100 going from 1.2 to 1.5 gives
                 // 100*1.5/1.2=125, so hikuNum=25 and Left moves 25 pixels left.
-                int hikuNum = (int)(((float)mousePoint2.X * g_Bairitu) / MotoBairitu) - mousePoint2.X;
+                int hikuNum = (int)(mousePoint2.X * g_Bairitu / MotoBairitu) - mousePoint2.X;
                 pictureBoxPic.Left = pictureBoxPic.Left - hikuNum;
-                hikuNum = (int)(((float)mousePoint2.Y * g_Bairitu) / MotoBairitu) - mousePoint2.Y;
+                hikuNum = (int)(mousePoint2.Y * g_Bairitu / MotoBairitu) - mousePoint2.Y;
                 pictureBoxPic.Top = pictureBoxPic.Top - hikuNum;
                 int iBairitu = (int)(g_Bairitu * 100.0f);
                 labelBairitu.Text = "×" + iBairitu.ToString() + "%";
@@ -2027,7 +2024,7 @@ namespace F916
             {
                 // Caption and voice lookups need a three-letter extension: the fourth character
                 // from the end must be a dot. Names shorter than 5 characters are skipped.
-                if (sc.aMidM(FileName, i4 - 4 + 1, 1) == Convert.ToString('.'))
+                if (sc.aMidM(FileName, i4 - 4 + 1, 1) == ".")
                 {
                     string gfn = sc.aLeftM(FileName, i4 - 4) + ".txt";
                     // Captions live in a txt subfolder beside the pictures, one file per picture
@@ -2136,7 +2133,7 @@ namespace F916
             string txtFileName;
             if (i4 >= 5)
             {
-                if (sc.aMidM(FileName, i4 - 4 + 1, 1) == Convert.ToString('.'))
+                if (sc.aMidM(FileName, i4 - 4 + 1, 1) == ".")
                 {
                     txtFileName = Folder + sc.aLeftM(FileName, i4 - 4);
                     if (sc.FileAriCheck(txtFileName + ".wav"))
@@ -2291,12 +2288,12 @@ namespace F916
             if (gOpacityCnt < 1) return;
             // Fades in 20 steps from fully opaque down to gOpacitySet. For example, with
             // gOpacitySet=50 each step removes 2.5%, so step 10 gives 75%.
-            Opacity = (100.0 - ((double)(100 - gOpacitySet) / 20.0) * (double)gOpacityCnt) / 100.0;
+            Opacity = (100.0 - (100 - gOpacitySet) / 20.0 * gOpacityCnt) / 100.0;
             if (gOpacityCnt >= 20)
             {
                 // The last step is set explicitly so the final opacity matches the setting
                 // exactly, whatever rounding the steps produced.
-                Opacity = (double)gOpacitySet / 100.0;
+                Opacity = gOpacitySet / 100.0;
                 timer3.Enabled = false;
             }
         }
