@@ -662,7 +662,7 @@ namespace F916
 				}
 				else
 				{	//クリック拡大/縮小
-					Single	Motobairitu;
+					Single	MotoBairitu;
 					if (e.Button.ToString() == "Left")
 					{	//Mouse の写真拡大
 						// An exact float compare with the int maximum works only because every
@@ -679,7 +679,7 @@ namespace F916
 							g_KihonLeft   = pictureBox1.Left;
 							g_KihonTop    = pictureBox1.Top;
 						}
-						Motobairitu = g_Bairitu;
+						MotoBairitu = g_Bairitu;
 						if (g_Bairitu >= 1 & g_Bairitu < 3)
 						{
 							if (g_Bairitu == 1)
@@ -699,13 +699,13 @@ namespace F916
 						{
 							g_Bairitu += 1;
 						}
-						sub_SizeHenkou( Motobairitu );
+						sub_SizeHenkou( MotoBairitu );
 					}
 					if (e.Button.ToString() == "Right")
 					{	//Mouse の写真縮小
 
 						if (g_Bairitu == 1) { return; }
-						Motobairitu = g_Bairitu;
+						MotoBairitu = g_Bairitu;
 						// Zooming out mirrors the zoom-in ladder: steps of 0.5 down to 2, then 1.5
 						// → 1.2 → 1, and steps of 1 above 3. Reaching exactly 1 depends on the
 						// same exact float values.
@@ -717,7 +717,7 @@ namespace F916
 							}
 							else if (g_Bairitu == (Single)1.2)
 							{
-								g_Bairitu = (Single) 1;
+								g_Bairitu = 1;
 							}
 							else
 							{
@@ -728,7 +728,7 @@ namespace F916
 						{
 							g_Bairitu -= 1;
 						}
-						sub_SizeHenkou( Motobairitu );
+						sub_SizeHenkou( MotoBairitu );
 					}
 				}
 			}
@@ -936,11 +936,11 @@ namespace F916
 				sub_buttonLeft("L-Middle");
 			}
 			if (KeyData == "NumPad4" | KeyData == "D4")
-			{	//L-Left
+			{	//L-Right
 				sub_buttonLeft("L-Right");
 			}
 			if (KeyData == "NumPad1" | KeyData == "D1")
-			{	//L-Right
+			{	//L-Left
 				sub_buttonLeft("L-Left");
 			}
 			if (KeyData == "NumPad9" | KeyData == "D9")
@@ -948,11 +948,11 @@ namespace F916
 				sub_buttonRight("R-Middle");
 			}
 			if (KeyData == "NumPad6" | KeyData == "D6")
-			{	//R-Left
+			{	//R-Right
 				sub_buttonRight("R-Right");
 			}
 			if (KeyData == "NumPad3" | KeyData == "D3")
-			{	//R-Right
+			{	//R-Left
 				sub_buttonRight("R-Left");
 			}
 			if (KeyData == "NumPad5" | KeyData == "D5")
